@@ -1,0 +1,160 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+/// <summary>
+/// Initialises every ad network once per process and exposes one-line wrappers that UI buttons can
+/// call.
+/// </summary>
+public class adInitialize : MonoBehaviour
+{
+	[SerializeField]
+	private string BannerId;
+	[SerializeField]
+	private string
+		InterstitialId;
+	[SerializeField]
+	private string unityid;
+	[SerializeField]
+	private string heyzappid;
+	[SerializeField]
+	private string admobRewardedVideo;
+
+	[SerializeField]
+	private string AppLovin_sdk_Key = "YOUR_APPLOVIN_SDK_KEY";
+	public string adcolonyZoneID;
+	public string adcolonyAppID;
+	public string smallNativeID;
+	public string mediumNativeID;
+	public string largeNativeID;
+	public AdPosition smallNativePosition;
+	public AdPosition mediumNativePosition;
+	public AdPosition largeNativePosition;
+	/// <summary>
+	/// Native sizes are width by height: small 280x80, medium 280x132, large 280x250.
+	/// </summary>
+	public int smallheight=80;
+	public int smallwidth=280;
+	public int mediumheight=132;
+	public int mediumwidth=280;
+	public int largeheight=250;
+	public int largewidth=280;
+	/// <summary>
+	/// Static, so it survives scene loads. Later Awake calls, from this or any copy of the
+	/// component, skip initialisation until the app restarts.
+	/// </summary>
+	public static bool initializeOnce = true;
+
+	void Awake ()
+	{
+		Time.timeScale = 1;
+		var adManager = AdsManager.Instance; 
+		
+		if (initializeOnce) {
+			AdsManager.BannerAtLeft = true;
+			AdsManager.Instance.initAdmobBanner (BannerId);
+			AdsManager.Instance.initAdmobInterstitial (InterstitialId);
+			AdsManager.Instance.InitUnityadd (unityid);
+			AdsManager.Instance.InitHeyzap(heyzappid);
+
+			AdsManager.Instance.InitAppLovin(AppLovin_sdk_Key);
+			AdsManager.Instance.LoadAppLovin();
+			AdsManager.Instance.initAdcolonyAds(adcolonyZoneID,adcolonyAppID);
+			AdsManager.Instance.initSmallNativeAd (smallNativeID, smallwidth, smallheight,smallNativePosition);
+			AdsManager.Instance.initMediumNativeAd (mediumNativeID,mediumwidth,mediumheight,mediumNativePosition);
+			AdsManager.Instance.initLargeNativeAd (largeNativeID,largewidth,largeheight,largeNativePosition);
+			
+			AdsManager.Instance.LoadApLovinRewardedVideo();
+
+			// Cleared only after every call above returns. If one throws, the flag stays true and
+			// the next Awake repeats all of them.
+			initializeOnce = false;
+		}
+	}
+	
+	public void adcolonyShow(){
+		AdsManager.Instance.showAdcolonyAD ();	
+		
+	}
+	
+	public void requestAdmobRewarded(){ 
+		AdsManager.Instance.RequestRewardBasedVideo(admobRewardedVideo);		
+	}
+	
+	public void showAdmobRewarded(){
+		AdsManager.Instance.ShowRewardBasedVideo ();
+		
+	}
+
+	/// <summary>
+	/// The size is chosen by string. "small", "medium" and "large" are the only keys passed from
+	/// here.
+	/// </summary>
+	public void showSmallNativeAd(){
+		AdsManager.Instance.showNativeAds ("small");		
+	}
+
+	public void showmediumNativeAd(){
+		AdsManager.Instance.showNativeAds ("medium");		
+	}
+
+	public void showlargeNativeAd(){
+		AdsManager.Instance.showNativeAds ("large");		
+	}
+	
+	public void showAdmobBanner(){
+		AdsManager.Instance.showBanner ();		
+	}
+
+	public void hideSmallNativeAd(){
+		AdsManager.Instance.hideSmallNativeAd ();		
+	}
+
+	public void hideMediumNativeAd()
+	{
+		AdsManager.Instance.hideMediumNativeAd ();			
+	}
+
+	public void hideLargeNativeAd()
+	{
+		AdsManager.Instance.hideLargeNativeAd ();			
+	}
+	public void hideAdmobBanner()
+	{
+		AdsManager.Instance.hideBanner ();			
+	}
+	
+	public void showAdmobInterstitial()
+	{
+		AdsManager.Instance.ShowInterstitail ();		
+	}
+	
+	public void showUnityAD()
+	{
+		AdsManager.Instance.ShowUnityADS ();		
+	}
+
+	public void showApplovin()
+	{
+		AdsManager.Instance.ShowAppLovin ();		
+	}
+
+	public void loadApplovin()
+	{
+		AdsManager.Instance.LoadAppLovin ();		
+	}
+
+	public void showRewardedApplovin()
+	{
+		AdsManager.Instance.ShowApLovinRewardedVideo ();		
+	}
+	
+	public void showHeyzap()
+	{
+		AdsManager.Instance.heyzapShow ();		
+	}
+	
+	public void showTestSuite()
+	{
+		AdsManager.Instance.showTestSuite();
+	}
+}
