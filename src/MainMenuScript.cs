@@ -30,9 +30,8 @@ public class menuManager : MonoBehaviour
 		{
 				isSetting = false;
 				isQuit = false;
-				// GetInt returns 0 for an unset key, so this branch runs until WaitforLoad stores
-				// 1.
-				if (PlayerPrefs.GetInt ("PrivacyPolicy") == 0) {
+				// Skips the Privacy panel once WaitforLoad has stored 1.
+				if (PlayerPrefs.GetInt ("PrivacyPolicy") == 1) {
 						Privacy.SetActive (false);
 						Menu.SetActive (true);
 						if (PlayerPrefs.GetInt ("remove_ads") != 1) {
@@ -43,6 +42,7 @@ public class menuManager : MonoBehaviour
 
 		public void PolicyLink ()
 		{
+				Application.OpenURL ("https://www.examplestudio.com/privacy-policy");
 		}
 
 		public void TiltModeActive ()

@@ -74,9 +74,7 @@ public class game_Manager : MonoBehaviour
         {
             BirdsSounds.SetActive(true);
         }
-		// This check reads "remove_Ads", while LevelSelection reads "remove_ads"; PlayerPrefs keys
-		// are case-sensitive.
-		if(PlayerPrefs.GetInt("remove_Ads")!=1){
+		if(PlayerPrefs.GetInt("remove_ads")!=1){
 			AdsManager.Instance.showBanner();
 		}
     }
@@ -153,7 +151,7 @@ public class game_Manager : MonoBehaviour
             BikeControl.instance.bikeSounds.HighEngine.volume = 0;
             ispause = true;
         }
-		if(PlayerPrefs.GetInt("remove_Ads")!=1){
+		if(PlayerPrefs.GetInt("remove_ads")!=1){
 			AdsManager.Instance.showBanner();
 			AdsManager.Instance.ShowInterstitail();
 			AdsManager.Instance.showHeyzapUnityApplovin();
@@ -171,7 +169,7 @@ public class game_Manager : MonoBehaviour
         pauseDialog.SetActive(false);
         ispause = false;
         mainCanvas.SetActive(true);
-		if(PlayerPrefs.GetInt("remove_Ads")!=1){
+		if(PlayerPrefs.GetInt("remove_ads")!=1){
 			AdsManager.Instance.showBanner();
 		}
        
@@ -198,13 +196,11 @@ public class game_Manager : MonoBehaviour
 		RewardPanel.SetActive (false);
 		mainCanvas.SetActive (true);
         BikeAnimation.instance.GiveReward();
-		if(PlayerPrefs.GetInt("remove_Ads")!=1){
+		if(PlayerPrefs.GetInt("remove_ads")!=1){
 			AdsManager.Instance.showBanner();
 		}
     }
 	public void showRewardedVideoFtn(){
-		// Rewarded ad requested twice in a row.
-		AdsManager.Instance.ShowRewardedUnityADS();
 		AdsManager.Instance.ShowRewardedUnityADS();
 		StartCoroutine("loadingVideo_text");
 	}
@@ -273,7 +269,7 @@ public class game_Manager : MonoBehaviour
 		RewardCancelPanel.SetActive (false);
         LevelFailed();
         
-        if(PlayerPrefs.GetInt("remove_Ads")!=1){
+        if(PlayerPrefs.GetInt("remove_ads")!=1){
         	AdsManager.Instance.showBanner();
         }
     }
@@ -282,7 +278,7 @@ public class game_Manager : MonoBehaviour
         RewardPanel.SetActive(false);
         LevelFailed();
         
-        if(PlayerPrefs.GetInt("remove_Ads")!=1){
+        if(PlayerPrefs.GetInt("remove_ads")!=1){
         	AdsManager.Instance.showBanner();
         }
     }
@@ -338,7 +334,7 @@ public class game_Manager : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("level10", 1);
 		}
-        if(PlayerPrefs.GetInt("remove_Ads")!=1){
+        if(PlayerPrefs.GetInt("remove_ads")!=1){
 			AdsManager.Instance.showBanner();
 			AdsManager.Instance.ShowInterstitail();
 			AdsManager.Instance.showHeyzapUnityApplovin();
@@ -361,7 +357,7 @@ public class game_Manager : MonoBehaviour
             BikeControl.instance.bikeSounds.HighEngine.volume = 0;
             Time.timeScale = 0;
 
-            if (PlayerPrefs.GetInt("remove_Ads") != 1)
+            if (PlayerPrefs.GetInt("remove_ads") != 1)
             {
                 AdsManager.Instance.showBanner();
 					AdsManager.Instance.ShowInterstitail ();
@@ -385,7 +381,7 @@ public class game_Manager : MonoBehaviour
         SceneManager.LoadScene(Application.loadedLevel);
         Time.timeScale = 1;
         isLvlComplete = false;
-        if (PlayerPrefs.GetInt("remove_Ads") != 1)
+        if (PlayerPrefs.GetInt("remove_ads") != 1)
         {
             AdsManager.Instance.showBanner();
         }
