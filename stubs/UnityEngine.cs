@@ -102,7 +102,7 @@ namespace UnityEngine
             script.Call("OnEnable");
         }
 
-        internal static void Disable(MonoBehaviour script) => routines.RemoveAll(r => r.owner == script);
+        internal static void StopRoutines(MonoBehaviour script) => routines.RemoveAll(r => r.owner == script);
 
         internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat) =>
             invokes.Add(new Scheduled { owner = owner, method = method, due = Time.time + delay, repeat = repeat });
@@ -147,7 +147,7 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.Invoke(this, methodName, time, repeatRate);
         public void StartCoroutine(string methodName) => Engine.StartRoutine(this, (IEnumerator)Call(methodName));
-        public void StopAllCoroutines() => Engine.Disable(this);
+        public void StopAllCoroutines() => Engine.StopRoutines(this);
     }
 
     public class GameObject
@@ -177,7 +177,7 @@ namespace UnityEngine
             foreach (var script in GetComponentsInChildren<MonoBehaviour>(true))
             {
                 if (value && script.gameObject.activeInHierarchy) Engine.Enable(script);
-                else if (!value) Engine.Disable(script);
+                else if (!value) Engine.StopRoutines(script);
             }
         }
 
@@ -208,7 +208,7 @@ namespace UnityEngine
         {
             foreach (var doomed in Engine.objects.Where(o => o.IsIn(gameObject)).ToList())
             {
-                foreach (var script in doomed.GetComponents<MonoBehaviour>()) Engine.Disable(script);
+                foreach (var script in doomed.GetComponents<MonoBehaviour>()) Engine.StopRoutines(script);
                 doomed.destroyed = true;
                 Engine.objects.Remove(doomed);
             }

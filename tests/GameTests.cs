@@ -42,7 +42,7 @@ public class GameTests
 
     static T Script<T>() => Engine.Objects.Select(o => o.GetComponent<T>()).First(s => s != null);
     static bool Shown(string name) => Game.Find(name).activeInHierarchy;
-    static bool Set(string name) => Game.Find(name).activeSelf;
+    static bool SelfActive(string name) => Game.Find(name).activeSelf;
 
     [Fact]
     public void MainMenuOpensSettingsQuitDialogAndLevelSelection()
@@ -75,10 +75,10 @@ public class GameTests
     public void ControlModeSwitchesSelectorsAndWidgets()
     {
         Run("WaitforLoad", "TiltModeActive", "UseAccelerometer");
-        Assert.True(Set("TiltSelector") && !Set("ButtonSelector") && Set("TiltSelected"));
+        Assert.True(SelfActive("TiltSelector") && !SelfActive("ButtonSelector") && SelfActive("TiltSelected"));
         Assert.Equal("Accelerometer", PlayerPrefs.GetString("ControlType"));
         Run("HandleModeActive", "UseButtons");
-        Assert.True(!Set("TiltSelector") && Set("ButtonSelector") && Set("ButtonSelected"));
+        Assert.True(!SelfActive("TiltSelector") && SelfActive("ButtonSelector") && SelfActive("ButtonSelected"));
         Assert.Equal("buttons", PlayerPrefs.GetString("ControlType"));
         Level();
         Run("TiltModeActive");
@@ -107,7 +107,7 @@ public class GameTests
         Assert.Equal(("MusicOff", "SoundOff"), (options.musicButton.image.sprite.name, options.soundButton.image.sprite.name));
         Assert.True(options.MusicAudio.mute);
         Assert.DoesNotContain("vibrate", Run("VibrationChange"));
-        Assert.False(Set("VibrationSelector"));
+        Assert.False(SelfActive("VibrationSelector"));
         Assert.Contains("vibrate", Run("VibrationChange"));
         Run("MusicChange");
         Assert.Equal("MusicOn", options.musicButton.image.sprite.name);
