@@ -106,7 +106,6 @@ public static class Game
                 continue;
             var type = field.FieldType;
             field.SetValue(script, type == typeof(GameObject) ? new GameObject(field.Name)
-                : type == typeof(Transform) ? new GameObject(field.Name).transform
                 : typeof(Component).IsAssignableFrom(type) ? new GameObject(field.Name).AddComponent(type)
                 : type == typeof(Sprite) ? new Sprite { name = field.Name }
                 : type == typeof(string) ? ""

@@ -183,8 +183,11 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
+        /// <summary>An object has one Transform: asking for another gives that one.</summary>
         public Component AddComponent(Type type)
         {
+            if (type == typeof(Transform) && transform != null)
+                return transform;
             var component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
             components.Add(component);
