@@ -21,9 +21,9 @@ public class menuManager : MonoBehaviour
 				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				Time.timeScale = 1;
 				AudioListener.volume=1;
-				// Runs on every load of this scene, so a tilt choice stored as 3 earlier is reset
-				// to 2 (touch) whenever the menu is shown again.
-				PlayerPrefs.SetInt ("ControlMode", 2);
+				// Runs on every load of this scene, so a tilt choice stored earlier is reset to
+				// touch whenever the menu is shown again.
+				PlayerPrefs.SetInt ("ControlMode", (int)ControlMode.touch);
 		}
 
 		void Start ()
@@ -47,14 +47,12 @@ public class menuManager : MonoBehaviour
 
 		public void TiltModeActive ()
 		{
-				// 3 must equal (int)ControlMode.tilt for Update to show the tilt selector.
-				PlayerPrefs.SetInt ("ControlMode", 3);
+				PlayerPrefs.SetInt ("ControlMode", (int)ControlMode.tilt);
 		}
 
 		public void HandleModeActive ()
 		{
-				// 2 must equal (int)ControlMode.touch.
-				PlayerPrefs.SetInt ("ControlMode", 2);
+				PlayerPrefs.SetInt ("ControlMode", (int)ControlMode.touch);
 		}
 
 	
@@ -87,8 +85,8 @@ public class menuManager : MonoBehaviour
 				
 			}
 			
-			// Re-synced every frame from PlayerPrefs. Any value other than 2 or 3 leaves both
-			// selectors as they were.
+			// Re-synced every frame from PlayerPrefs. Any value other than touch or tilt leaves
+			// both selectors as they were.
 			if (PlayerPrefs.GetInt("ControlMode") == (int)ControlMode.touch) {
 				ButtonSelector.SetActive(true);
 				TiltSelector.SetActive(false);
@@ -188,8 +186,7 @@ public class menuManager : MonoBehaviour
 }
 
 /// <summary>
-/// Compared as ints against the ControlMode preference, so renumbering breaks the literals 2 and 3
-/// above.
+/// Stored as an int in the ControlMode preference, so renumbering changes what a saved choice means.
 /// </summary>
 public enum ControlMode
 {

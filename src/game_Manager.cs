@@ -80,14 +80,14 @@ public class game_Manager : MonoBehaviour
     }
     public void TiltModeActive()
     {
-        PlayerPrefs.SetInt("ControlMode", 3);
+        PlayerPrefs.SetInt("ControlMode", (int)ControlMode.tilt);
         PlayerPrefs.Save();
         BrakeTilt.SetActive(true);
         BrakeHandle.SetActive(false);
     }
     public void HandleModeActive()
     {
-        PlayerPrefs.SetInt("ControlMode", 2);
+        PlayerPrefs.SetInt("ControlMode", (int)ControlMode.touch);
         PlayerPrefs.Save();
         BrakeTilt.SetActive(false);
         BrakeHandle.SetActive(true);
@@ -96,8 +96,8 @@ public class game_Manager : MonoBehaviour
     void Update()
     {
         // Applied every frame, so whichever mode was saved last controls which widgets show;
-        // values other than 2 or 3 leave them as they are.
-        if (PlayerPrefs.GetInt("ControlMode") == 3)
+        // values other than touch or tilt leave them as they are.
+        if (PlayerPrefs.GetInt("ControlMode") == (int)ControlMode.tilt)
         {
             HandleControl.SetActive(false);
             ButtonSelector.SetActive(false);
@@ -105,7 +105,7 @@ public class game_Manager : MonoBehaviour
             BrakeTilt.SetActive(true);
             BrakeHandle.SetActive(false);
         }
-        else if (PlayerPrefs.GetInt("ControlMode") == 2)
+        else if (PlayerPrefs.GetInt("ControlMode") == (int)ControlMode.touch)
         {
             HandleControl.SetActive(true);
             ButtonSelector.SetActive(true);
