@@ -47,7 +47,6 @@ public class adInitialize : MonoBehaviour
 	void Awake ()
 	{
 		Time.timeScale = 1;
-		var adManager = AdsManager.Instance; 
 		
 		if (initializeOnce) {
 			AdsManager.BannerAtLeft = true;
