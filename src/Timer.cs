@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Timer : MonoBehaviour
 {
     float elapsed = 0.0f;
-    float t = 0;
+    float startTime = 0;
     public float gameTime;
     public float RemainingTime;
     public Text mins, secs;
@@ -17,11 +17,11 @@ public class Timer : MonoBehaviour
     void Start()
     {
         // Time.time is scaled, so pausing with timeScale 0 also freezes the countdown.
-        t = Time.time;
+        startTime = Time.time;
     }
     void LateUpdate()
     {
-        elapsed = Time.time - t;
+        elapsed = Time.time - startTime;
 
         RemainingTime = gameTime - elapsed;
 

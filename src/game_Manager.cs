@@ -209,37 +209,37 @@ public class game_Manager : MonoBehaviour
 	/// at frame 50; WaitForSeconds(0) yields one frame.
 	/// </summary>
 	IEnumerator loadingVideo_text() {
-		float q = 0;
-		while (q <= 50) {
-			q++;
-			if (q == 1) {
+		float frame = 0;
+		while (frame <= 50) {
+			frame++;
+			if (frame == 1) {
 				set_loading_text (loading_text, "Loading");
-			} else if (q == 4) {
+			} else if (frame == 4) {
 				set_loading_text (loading_text, "Loading.");
-			} else if (q == 7) {
+			} else if (frame == 7) {
 				set_loading_text (loading_text, "Loading..");
-			} else if (q == 10) {
+			} else if (frame == 10) {
 				set_loading_text (loading_text, "Loading...");
-			} else if (q == 13) {
+			} else if (frame == 13) {
 				set_loading_text (loading_text, "Loading");
-			} else if (q == 16) {
+			} else if (frame == 16) {
 				set_loading_text (loading_text, "Loading.");
-			} else if (q == 19) {
+			} else if (frame == 19) {
 				set_loading_text (loading_text, "Loading..");
-			} else if (q == 22) {
+			} else if (frame == 22) {
 				set_loading_text (loading_text, "Loading...");
-			} else if (q == 25) {
+			} else if (frame == 25) {
 				set_loading_text (loading_text, "Loading");
-			} else if (q == 28) {
+			} else if (frame == 28) {
 				set_loading_text (loading_text, "Loading.");
-			} else if (q == 31) {
+			} else if (frame == 31) {
 				set_loading_text (loading_text, "Loading..");
-			} else if (q == 34) {
+			} else if (frame == 34) {
 				set_loading_text (loading_text, "Loading...");
-			} else if (q == 37) {
+			} else if (frame == 37) {
 				set_loading_text (loading_text, "Video Not Found!");
 			}
-			else if (q == 50) {
+			else if (frame == 50) {
 				set_loading_text (loading_text, string.Empty);
 			}
 			yield return new WaitForSeconds(0);
@@ -247,10 +247,10 @@ public class game_Manager : MonoBehaviour
 		// Stops every coroutine on this manager, not just this one.
 		StopAllCoroutines ();
 	}
-	void set_loading_text(Text tex , string st){
+	void set_loading_text(Text label , string message){
 		// Writes the text only while the label is visible in the hierarchy.
-		if(tex.gameObject.activeInHierarchy){
-			tex.text = st;
+		if(label.gameObject.activeInHierarchy){
+			label.text = message;
 		}
 	}
     public void RewardVideoCanceledPanel()
